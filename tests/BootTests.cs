@@ -15,7 +15,7 @@ public class BootTests : SceneTest
         var music = bgm.AddComponent<AudioSource>();
         bgm.AddComponent<BGM>();
 
-        Host.Frame(0.02f);
+        Host.Frame();
 
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.True(boot == null);

@@ -49,7 +49,7 @@ public class LevelTests : SceneTest
         Set(arrow.AddComponent<ArrowsSpawn>(), "waypoints", Waypoints(0, 1));
         Host.Run(0.25f);
         Near(new Vector3(1, 0, 0), arrow.transform.position);
-        Host.Frame(0.125f);
+        Host.Frame();
         Near(new Vector3(0.625f, 0, 0), arrow.transform.position);
     }
 
@@ -87,7 +87,7 @@ public class LevelTests : SceneTest
         Assert.False(label.enabled);
 
         Host.Press(KeyCode.LeftShift);
-        Host.Frame(0.125f);
+        Host.Frame();
         Assert.Equal(0.5f, Time.timeScale);
         Assert.Equal(0.005f, Time.fixedDeltaTime);
         foreach (var sprite in new[] { "clock_0", "clock_1", "clock_2", "clock_3" })
@@ -127,7 +127,7 @@ public class LevelTests : SceneTest
         boss.healthBar = healthBar.gameObject.AddComponent<HealthBar>();
         Set(boss, "charakter", player);
         Set(boss, "blizzardRenderer", blizzard);
-        Host.Frame(0.125f);
+        Host.Frame();
     }
 
     [Fact]
@@ -139,27 +139,27 @@ public class LevelTests : SceneTest
         Assert.Equal(120, healthBar.value);
         var spike = Collider("spike");
         boss.gameObject.SendMessage("OnTriggerEnter2D", spike);
-        Host.Frame(0.125f);
+        Host.Frame();
         Assert.Equal(117, healthBar.value);
         Assert.True(spike == null);
         Assert.True(boss.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(1, boss.GetComponent<Animator>().GetInteger("state"));
         boss.gameObject.SendMessage("AnimationIdle");
-        Host.Frame(0.125f);
+        Host.Frame();
         Assert.Equal(0, boss.GetComponent<Animator>().GetInteger("state"));
         boss.gameObject.SendMessage("OnTriggerEnter2D", Collider("fireball"));
         Assert.Equal(116, healthBar.value);
 
         boss.health = 1;
         boss.gameObject.SendMessage("OnTriggerEnter2D", Collider("fireball"));
-        Host.Frame(0.125f);
+        Host.Frame();
         Assert.Equal(2, boss.GetComponent<Animator>().GetInteger("state"));
         Assert.False(boss.GetComponent<BoxCollider2D>().enabled);
         Assert.Equal("bossDefeat", boss.GetComponent<AudioSource>().clip.name);
         Assert.True(boss.GetComponent<AudioSource>().isPlaying);
         Host.Run(7.75f);
         Assert.Equal(7, SceneManager.GetActiveScene().buildIndex);
-        Host.Frame(0.125f);
+        Host.Frame();
         Assert.Equal(8, SceneManager.GetActiveScene().buildIndex);
     }
 
@@ -169,7 +169,7 @@ public class LevelTests : SceneTest
         BossArena();
         Host.Run(3.875f);
         Assert.True(Get<GameObject>(boss, "createdIceShard") == null);
-        Host.Frame(0.125f);
+        Host.Frame();
         Assert.Equal("IceShard(Clone)", Get<GameObject>(boss, "createdIceShard").name);
         Assert.Equal(3.875f, Get<float>(boss, "cooldownIceShard"));
 
@@ -180,7 +180,7 @@ public class LevelTests : SceneTest
         Assert.False(blizzard.enabled);
 
         boss.health = 40;
-        Host.Frame(0.125f);
+        Host.Frame();
         Assert.True(blizzard.enabled);
         Assert.True(player.GetComponent<Rigidbody2D>().velocity.x > 0);
     }
@@ -200,7 +200,7 @@ public class LevelTests : SceneTest
         var second = Get<GameObject>(boss, "createdIceShard");
         Assert.False(second == null);
         boss.health = 0;
-        Host.Frame(0.125f);
+        Host.Frame();
         Assert.True(second == null);
     }
 
@@ -217,15 +217,15 @@ public class LevelTests : SceneTest
         holder.AddComponent<BossSpike>();
         var spike = Object.Instantiate(spikes, new Vector3(2, 3, 0), Quaternion.identity);
         spike.transform.SetParent(holder.transform);
-        Host.Frame(0.125f);
+        Host.Frame();
 
         spike.transform.GetChild(0).gameObject.SendMessage("OnTriggerEnter2D", Collider("fireball"));
         Assert.Equal(RigidbodyType2D.Dynamic, spike.GetComponent<Rigidbody2D>().bodyType);
         Object.Destroy(spike);
-        Host.Frame(0.125f);
+        Host.Frame();
         Host.Run(5);
         Assert.Equal(0, holder.transform.childCount);
-        Host.Frame(0.125f);
+        Host.Frame();
         var hanging = holder.transform.GetChild(0);
         Assert.Equal("spikes(Clone)", hanging.gameObject.name);
         Near(new Vector3(2, 3, 0), hanging.position);

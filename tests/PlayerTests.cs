@@ -34,7 +34,7 @@ public class PlayerTests : SceneTest
         Collider("ground", 0, -1).gameObject.layer = GroundLayer;
         Host.SetAxis("Horizontal", 1);
         Host.Press("Jump");
-        Host.Frame(0.02f);
+        Host.Frame();
 
         Assert.Equal(new Vector2(6, 10), g.GetComponent<Rigidbody2D>().velocity);
         Assert.Equal(2, g.GetComponent<Animator>().GetInteger("stav"));
@@ -48,22 +48,22 @@ public class PlayerTests : SceneTest
         var rb = g.GetComponent<Rigidbody2D>();
         var animator = g.GetComponent<Animator>();
         Host.SetAxis("Horizontal", -1);
-        Host.Frame(0.02f);
+        Host.Frame();
         Assert.Equal(-6, rb.velocity.x);
         Assert.Equal(1, animator.GetInteger("stav"));
         Assert.True(g.GetComponent<SpriteRenderer>().flipX);
 
         Collider("wall", 0, -1).gameObject.layer = GroundLayer + 1;
         Host.Press("Jump");
-        Host.Frame(0.02f);
+        Host.Frame();
         Assert.Equal(0, rb.velocity.y);
 
         Host.SetAxis("Horizontal", 0);
         rb.velocity = new Vector2(0, -3);
-        Host.Frame(0.02f);
+        Host.Frame();
         Assert.Equal(3, animator.GetInteger("stav"));
         rb.velocity = new Vector2();
-        Host.Frame(0.02f);
+        Host.Frame();
         Assert.Equal(0, animator.GetInteger("stav"));
     }
 
@@ -102,7 +102,7 @@ public class PlayerTests : SceneTest
         var fireball = Object.Instantiate(Resources.Load<GameObject>("Fireball/Fireball"), new Vector3(), Quaternion.identity);
         var target = Collider(tag);
         fireball.SendMessage("OnTriggerEnter2D", target);
-        Host.Frame(0.02f);
+        Host.Frame();
 
         Assert.True(fireball == null);
         Assert.Equal(targetGoes, target == null);
@@ -116,7 +116,7 @@ public class PlayerTests : SceneTest
         camera.transform.position = new Vector3(0, 0, -10);
         Set(camera.AddComponent<Ovladanie_kamery>(), "player", player.transform);
         player.transform.position = new Vector3(3, 4, 0);
-        Host.Frame(0.02f);
+        Host.Frame();
 
         Near(new Vector3(3, 4.5f, -10), camera.transform.position);
     }
@@ -129,7 +129,7 @@ public class PlayerTests : SceneTest
         Collider2D egg1 = Collider("egg"), egg2 = Collider("egg"), milk = Collider("milk"), stone = Collider("stone");
         foreach (var item in new[] { egg1, egg2, milk, stone })
             collector.gameObject.SendMessage("OnTriggerEnter2D", item);
-        Host.Frame(0.02f);
+        Host.Frame();
 
         Assert.Equal("2/4", Get<Text>(collector, "egg_text").text);
         Assert.Equal("1/2", Get<Text>(collector, "milk_text").text);
@@ -179,7 +179,7 @@ public class PlayerTests : SceneTest
         var g = Character();
         var life = Life(g, out var image);
         var rb = g.GetComponent<Rigidbody2D>();
-        Host.Frame(0.02f);
+        Host.Frame();
 
         g.transform.position = new Vector3(4, 1, 0);
         g.SendMessage("OnCollisionEnter2D", new Collision2D(Collider("traps")));
@@ -199,12 +199,12 @@ public class PlayerTests : SceneTest
         Host.Reset(4);
         var g = Character();
         Life(g, out var image);
-        Host.Frame(0.02f);
+        Host.Frame();
 
         var checkpoint = Collider("checkpoint", 5, 2);
         g.SendMessage("OnCollisionEnter2D", new Collision2D(checkpoint));
         Host.Press(KeyCode.R);
-        Host.Frame(0.02f);
+        Host.Frame();
         Assert.True(checkpoint == null);
         Assert.Equal(RigidbodyType2D.Static, g.GetComponent<Rigidbody2D>().bodyType);
 
@@ -214,7 +214,7 @@ public class PlayerTests : SceneTest
         g.SendMessage("Die");
         Assert.Equal("heart_0", image.sprite.name);
         g.SendMessage("Die");
-        Host.Frame(0.02f);
+        Host.Frame();
         Assert.True(g == null);
         Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
     }

@@ -48,7 +48,7 @@ namespace UnityEngine
                 Frame(frame);
         }
 
-        public static void Frame(float seconds)
+        public static void Frame(float seconds = 0.125f)
         {
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;

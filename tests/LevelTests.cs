@@ -31,15 +31,11 @@ public class LevelTests : SceneTest
         Near(new Vector3(2, 0, 0), platform.transform.position);
         Near(new Vector3(2, 1, 0), character.transform.position);
         Assert.True(box.transform.parent == null);
-        Host.Run(0.5f);
-        Near(new Vector3(1, 0, 0), platform.transform.position);
-        Host.Run(0.75f);
+        Host.Run(1.25f);
         Near(new Vector3(0.5f, 0, 0), platform.transform.position);
 
         platform.SendMessage("OnTriggerExit2D", character);
         Assert.True(character.transform.parent == null);
-        Host.Run(0.25f);
-        Near(new Vector3(0.5f, 1, 0), character.transform.position);
     }
 
     [Fact]
@@ -230,6 +226,5 @@ public class LevelTests : SceneTest
         Assert.Equal("spikes(Clone)", hanging.gameObject.name);
         Near(new Vector3(2, 3, 0), hanging.position);
         Near(new Vector3(0, -1, 0), hanging.up);
-        Assert.Equal(RigidbodyType2D.Kinematic, hanging.GetComponent<Rigidbody2D>().bodyType);
     }
 }

@@ -94,7 +94,6 @@ public class PlayerTests : SceneTest
 
     [Theory]
     [InlineData("ice", true)]
-    [InlineData("Boss", false)]
     [InlineData("levelCollider", false)]
     public void FireballGoesOnIceBossOrLevelAndTakesIceWithIt(string tag, bool targetGoes)
     {

@@ -52,7 +52,8 @@ namespace UnityEngine
             Vector2 end = origin + direction.normalized * distance, half = size * 0.5f;
             foreach (var box in Host.world.SelectMany(g => g.components.OfType<BoxCollider2D>()).ToList())
             {
-                Vector2 low = box.bounds.center - box.bounds.size * 0.5f, high = box.bounds.center + box.bounds.size * 0.5f;
+                var bounds = box.bounds;
+                Vector2 low = bounds.center - bounds.size * 0.5f, high = bounds.center + bounds.size * 0.5f;
                 if (box.isActiveAndEnabled && (layerMask & 1 << box.gameObject.layer) != 0
                     && low.x < Math.Max(origin.x, end.x) + half.x && high.x > Math.Min(origin.x, end.x) - half.x
                     && low.y < Math.Max(origin.y, end.y) + half.y && high.y > Math.Min(origin.y, end.y) - half.y)

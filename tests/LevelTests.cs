@@ -71,7 +71,7 @@ public class LevelTests : SceneTest
         var clock = timer.AddComponent<Image>();
         var label = new GameObject("Text").AddComponent<Text>();
         label.transform.SetParent(timer.transform);
-        timer.AddComponent<Timer_SlowMotion>();
+        timer.AddComponent<SlowMotionTimer>();
 
         Host.Run(0.25f);
         Assert.Equal("15", label.text);
@@ -113,13 +113,14 @@ public class LevelTests : SceneTest
         }
         player = Collider("Player", 3, 4).gameObject;
         player.AddComponent<Rigidbody2D>();
-        healthBar = new GameObject("HealthBar").AddComponent<Slider>();
         blizzard = new GameObject("Blizzard").AddComponent<TilemapRenderer>();
         blizzard.enabled = false;
         var g = Collider("Boss").gameObject;
         g.AddComponent<Animator>();
         g.AddComponent<AudioSource>();
         boss = g.AddComponent<Boss>();
+        // The boss starts first: the bar must hold its slider before any Start.
+        healthBar = new GameObject("HealthBar").AddComponent<Slider>();
         boss.healthBar = healthBar.gameObject.AddComponent<HealthBar>();
         Set(boss, "charakter", player);
         Set(boss, "blizzardRenderer", blizzard);

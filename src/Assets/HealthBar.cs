@@ -5,7 +5,7 @@ public class HealthBar : MonoBehaviour
 {
     private Slider slider;
 
-    void Start()
+    void Awake()
     {
         slider = GetComponent<Slider>();
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class Timer_SlowMotion : MonoBehaviour
+public class SlowMotionTimer : MonoBehaviour
 {
     public float timer;
     private bool isInSlowMotion;

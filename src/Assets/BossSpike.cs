@@ -2,19 +2,19 @@ using UnityEngine;
 
 public class BossSpike : MonoBehaviour
 {
-    private Vector3 vector3;
+    private Vector3 spawnPosition;
     private float cooldown = 5f;
     private GameObject spike;
     private GameObject createdSpike;
 
     private void Start() {
         spike = Resources.Load<GameObject>("BossSpike/spikes");
-        vector3 = transform.GetChild(0).transform.position;
+        spawnPosition = transform.GetChild(0).transform.position;
     }
 
     private void Update() {
         if(transform.childCount <= 0 && cooldown <= 0) {
-            createdSpike = Instantiate(spike, vector3, Quaternion.Euler(0, 0, 180));
+            createdSpike = Instantiate(spike, spawnPosition, Quaternion.Euler(0, 0, 180));
             createdSpike.transform.parent = gameObject.transform;
             cooldown = 5f;
         }
